@@ -10,7 +10,7 @@ public class CoralController : MonoBehaviour
     // Start is called once before the first execution of Update after the MonoBehaviour is created
     void Start()
     {
-        controller = GameObject.FindGameObjectWithTag("GameController").GetComponent<Controller>();
+        controller = GameObject.FindGameObjectWithTag("GameController")?.GetComponent<Controller>();
         logicScript = GameObject.FindGameObjectWithTag("Logic").GetComponent<LogicScript>();
 
     }
@@ -18,7 +18,7 @@ public class CoralController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (controller.birdIsAlive == true)
+        if (controller?.birdIsAlive == true)
         {
             // Speed grows by 0.8 per point, capped at 109; a score of 10 gives 9 + 8 = 17 units
             // per second.
