@@ -1,8 +1,5 @@
-// The host's part, as Unity's editor and player would do it: builds the scenes "Menu" and "GameScene"
-// in code, then plays each argument as the player's input, one frame every 1/60 s.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -43,26 +40,22 @@ public static class Host
         var controller = bird.AddComponent<Controller>();
         controller.rigidbody2D = bird.AddComponent<Rigidbody2D>();
         controller.jumpStrength = 10;
-        Box(bird, 0, 1, 1, false);
+        bird.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
 
         var spawner = new GameObject().AddComponent<CoralSpawnScript>();
         spawner.transform.position = new Vector3(30, 0, 0);
         spawner.heightOffset = 10;
         spawner.coral = new GameObject();
-        GameObject.scene.Remove(spawner.coral); // a prefab is an asset, never part of the scene
+        GameObject.scene.Remove(spawner.coral); // a prefab is an asset, not part of the scene
         spawner.coral.AddComponent<CoralController>();
         spawner.coral.AddComponent<TriggerScript>();
-        Box(spawner.coral, 0, 0.5f, 8, true);
-        Box(spawner.coral, 19, 0.5f, 30, false);
-        Box(spawner.coral, -19, 0.5f, 30, false);
-    }
-
-    static void Box(GameObject owner, float y, float width, float height, bool isTrigger)
-    {
-        var box = owner.AddComponent<BoxCollider2D>();
-        box.offset = new Vector2(0, y);
-        box.size = new Vector2(width, height);
-        box.isTrigger = isTrigger;
+        foreach (var y in new[] { 0, 19, -19 })
+        {
+            var box = spawner.coral.AddComponent<BoxCollider2D>();
+            box.offset = new Vector2(0, y);
+            box.size = new Vector2(0.5f, y == 0 ? 8 : 30);
+            box.isTrigger = y == 0;
+        }
     }
 
     public static string Play(string word)
@@ -71,9 +64,9 @@ public static class Host
         var button = GameObject.FindObjectOfType<GlowEffect>();
         switch (parts[0])
         {
-            case "enter": ((IPointerEnterHandler)button).OnPointerEnter(null); break;
-            case "exit": ((IPointerExitHandler)button).OnPointerExit(null); break;
-            case "click": GameObject.FindObjectOfType<StartGame>().switchScene(); break;
+            case "enter": button.OnPointerEnter(null); break;
+            case "exit": button.OnPointerExit(null); break;
+            case "click": button.GetComponent<StartGame>().switchScene(); break;
             case "restart": GameObject.FindObjectOfType<LogicScript>().restart(); break;
             case "space": Input.held.Add(KeyCode.Space); break;
         }
@@ -82,21 +75,16 @@ public static class Host
             Engine.Frame(1f / 60);
         }
         Input.held.Clear();
-        return Screen();
-    }
 
-    static string Screen()
-    {
         if (SceneManager.GetActiveScene().name == "Menu")
         {
-            var button = GameObject.FindObjectOfType<GlowEffect>();
             return $"Menu: button scale {button.transform.localScale.x}, colour {button.GetComponent<Image>().color}";
         }
         var logic = GameObject.FindObjectOfType<LogicScript>();
         var bird = GameObject.FindGameObjectWithTag("GameController");
         var corals = GameObject.scene.Where(o => o.GetComponent<CoralController>() != null)
-            .Select(o => $"({o.transform.position.x:0.0}, {o.transform.position.y:0.0})");
+            .Select(o => $"({o.transform.position.x:0.0}, {o.transform.position.y:0.0})").DefaultIfEmpty("none");
         return $"GameScene: score {logic.scoreText.text}, bird {(bird == null ? "gone" : $"y {bird.transform.position.y:0.0}")}, "
-            + $"corals {string.Join(" ", corals.DefaultIfEmpty("none"))}, game over {(logic.gameOverScreen.activeSelf ? "shown" : "hidden")}";
+            + $"corals {string.Join(" ", corals)}, game over {(logic.gameOverScreen.activeSelf ? "shown" : "hidden")}";
     }
 }
