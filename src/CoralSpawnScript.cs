@@ -22,9 +22,9 @@ public class CoralSpawnScript : MonoBehaviour
     {
         
         //spawn rate going down the faster the coral moves
-        float speedAFT = 9 + Mathf.Clamp(logicScript.score * 0.5f, 0, 100);
+        float coralSpeed = 9 + Mathf.Clamp(logicScript.score * 0.5f, 0, 100);
         //so we dividing 20 by the faster speed in time
-        spawnRate = Mathf.Clamp(20 / speedAFT, 0.2f, 2);
+        spawnRate = Mathf.Clamp(20 / coralSpeed, 0.2f, 2);
         Debug.Log("Spawn Rate " + spawnRate.ToString());
         //coral spawn
         if (timer < spawnRate)
